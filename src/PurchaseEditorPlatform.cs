@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PurchaseEditorPlatform : IPurchaseManager {
+
+    public void Init(){
+    }
+
+    public void PurchasePremium(){
+        PurchaseController.PurchaseSuccessful();
+    }
+}
