@@ -381,7 +381,7 @@ public class GenerationHandler : MonoBehaviour
         GenerationPoint tempPoint = GetGenerationPointOfPosition(pos);
         tempPoint.isBorder = true;
         tempPoint.isBusy = true;
-        pointArray[(int)pos.x, (int)pos.y].SpawnObject(Element.TypeAObject.Block);
+        tempPoint.SpawnObject(Element.TypeAObject.Block);
     }
 
     [System.Serializable]

@@ -1,0 +1,5 @@
+public interface IPurchaseManager
+{
+    void Init();
+    void PurchasePremium();
+}

@@ -1,0 +1,4 @@
+public enum SnakeDirection
+{
+    Left, Top, Right, Down
+}

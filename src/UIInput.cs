@@ -1,0 +1,8 @@
+// Способ управления змейкой: свайп, кнопки или стик
+public interface UIInput
+{
+    void Init(System.Action OnLeft, System.Action OnRight);
+    void Update(SnakeDirection direction);
+    void ClearInput();
+    void SetInputButton(SnakeDirection direction);
+}

@@ -1,0 +1,4 @@
+// Страница без своей логики
+public class UIPage : UIScreen
+{
+}
