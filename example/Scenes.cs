@@ -336,11 +336,12 @@ public static class Scenes
 
         window.BaseWindow = Child(window.transform, "BaseWindow", false);
         Button(window.BaseWindow.transform, "Restart", game.RestartLevelGame);
+        PageButton(window.BaseWindow.transform, "Levels", "Levels");
         GUIChekingFreeZone cheking = Child(window.BaseWindow.transform, "Items").AddComponent<GUIChekingFreeZone>();
         cheking.grid = cheking.gameObject.AddComponent<GridLayoutGroup>();
         cheking.baseSpacingGrid = new Vector2(20, 20);
         cheking.freeZoneSpacingGrid = new Vector2(10, 10);
-        cheking.baseGoArray = new[] { PageButton(cheking.transform, "Levels", "Levels").gameObject };
+        cheking.baseGoArray = new[] { Label(cheking.transform, "Goal", "Grow to the level's target to win").gameObject };
         GUIFreeZoneRating rating = Child(cheking.transform, "Rating").AddComponent<GUIFreeZoneRating>();
         rating.topUser = RatingItem(rating.transform, "First");
         rating.secondUser = RatingItem(rating.transform, "Second");

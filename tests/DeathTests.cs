@@ -22,6 +22,7 @@ public class DeathTests : GameTest
         Assert.Equal(HeroControllerColor.GetSingltone.dieColor, HeroControllerColor.GetSingltone.materialTrail.color);
         Assert.False(SoundHandler.Inst.baseTrack.isPlaying);
         Assert.True(Window.ReviveWorAdWindow.activeSelf);
+        Assert.Equal(1, GUIDeadWindow.counterDeadOnOneLevel);
         int timer = int.Parse(Window.timeOfferView.text);
         Do("run 1");
         Assert.Equal(timer - 1, int.Parse(Window.timeOfferView.text));

@@ -43,6 +43,7 @@ public class LevelTests : GameTest
         Do("run 0.1");
         Assert.Equal("GameWin", Page);
         Assert.True(CameraController.GetSinglton.cameraSizeValue > size);
+        Assert.Equal(1, LogCount("Rate the game"));
     }
 
     [Fact]
@@ -102,6 +103,11 @@ public class LevelTests : GameTest
         SoundHandler sound = SoundHandler.Inst;
         Play();
         Assert.True(sound.baseTrack.isPlaying);
+        float volume = sound.moveSound.volume;
+        TailController.GetSingltone.AddTail();
+        Do("run 1");
+        TailController.GetSingltone.AddTail();
+        Assert.True(sound.moveSound.volume > volume);
         Game.PlayerDead();
         Do("run 2");
         Assert.False(sound.baseTrack.isPlaying);
