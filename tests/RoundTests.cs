@@ -97,6 +97,9 @@ public class RoundTests : GameTest
         Assert.Equal(SoundElementColision.Inst.colorSucessful.sound, sound.clip);
         Assert.Equal(Hero.materialTrail.color, grid.GetColor("_GridColour"));
         Assert.NotEqual(Hero.GetColorForType(Hero.curentColorHero), Hero.materialTrail.color);
+        Tail first = TailController.GetSingltone.tailList[0].GetComponent<Tail>();
+        Assert.Equal(first.targetVector, first.GetComponent<LineRenderer>().GetPosition(0));
+        Assert.Equal(Snake.transform.position, first.GetComponent<LineRenderer>().GetPosition(1));
 
         Values.StartScoreBonus(10);
         Put(Element.TypeAObject.Color, 2);

@@ -7,11 +7,8 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        public static string appId { get; private set; }
-
         public static void Initialize(string appId)
         {
-            MobileAds.appId = appId;
             Debug.Log("AdMob: initialised with app id " + appId);
         }
     }
@@ -55,7 +52,6 @@ namespace GoogleMobileAds.Api
         readonly string kind;
         public string adUnitId;
         public bool loaded;
-        public int shows;
 
         public AdSlot(string kind, string adUnitId) { this.kind = kind; this.adUnitId = adUnitId; }
 
@@ -84,7 +80,6 @@ namespace GoogleMobileAds.Api
                 return false;
             }
             loaded = false;
-            shows++;
             Debug.Log("AdMob: showed " + kind + " " + adUnitId);
             EngineHost.Post(afterShow);
             return true;
@@ -99,7 +94,6 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId) { slot = new AdSlot("interstitial", adUnitId); }
 
-        public int showCount => slot.shows;
 
         public void LoadAd(AdRequest request) => slot.Load(request,
             () => OnAdLoaded?.Invoke(this, EventArgs.Empty), e => OnAdFailedToLoad?.Invoke(this, e));
@@ -120,8 +114,6 @@ namespace GoogleMobileAds.Api
 
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
 
-        public int showCount => slot.shows;
-        public int rewardCount { get; private set; }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -134,7 +126,6 @@ namespace GoogleMobileAds.Api
         // The video is always watched to the end: the reward comes first, then the close.
         public void Show() => slot.Show(() =>
         {
-            rewardCount++;
             OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         });
@@ -147,7 +138,6 @@ namespace GoogleMobileAds.Api
         readonly AdPosition position;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public bool isShown { get; private set; }
 
         public BannerView(string adUnitId, AdSize size, AdPosition position)
         {
@@ -156,20 +146,16 @@ namespace GoogleMobileAds.Api
             this.position = position;
         }
 
-        public bool isLoaded => slot.loaded;
-
         public void LoadAd(AdRequest request) => slot.Load(request,
             () => OnAdLoaded?.Invoke(this, EventArgs.Empty), e => OnAdFailedToLoad?.Invoke(this, e));
 
         public void Show()
         {
-            isShown = true;
             Debug.Log("AdMob: banner " + slot.adUnitId + " (" + size + ") shown at " + position);
         }
 
         public void Hide()
         {
-            isShown = false;
             Debug.Log("AdMob: banner " + slot.adUnitId + " hidden");
         }
     }

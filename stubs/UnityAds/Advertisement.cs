@@ -14,13 +14,10 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static bool ready;
-        public static bool isInitialized { get; private set; }
-        public static int showCount { get; private set; }
 
         public static void Initialize(string gameId)
         {
             if (ready) return;
-            isInitialized = true;
             Debug.Log("Unity Ads: initialised with game id " + gameId);
             EngineHost.Post(() => ready = true);
         }
@@ -31,7 +28,6 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             ShowResult result = ready ? ShowResult.Finished : ShowResult.Failed;
-            if (ready) showCount++;
             Debug.Log(ready ? "Unity Ads: showed placement " + placementId : "Unity Ads: placement " + placementId + " is not ready");
             EngineHost.Post(() => options?.resultCallback?.Invoke(result));
         }

@@ -12,20 +12,13 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
-        public int playCount { get; private set; } // extra: how many times Play() was called
-
-        public void Play()
-        {
-            isPlaying = true;
-            playCount++;
-        }
+        public void Play() => isPlaying = true;
 
         public void Stop() => isPlaying = false;
 
         internal override void AfterClone()
         {
             isPlaying = false;
-            playCount = 0;
         }
     }
 }

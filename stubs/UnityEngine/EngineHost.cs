@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine (not the real engine): the host side — frame driver, input, scenes, log (not a Unity API).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -12,7 +11,6 @@ namespace UnityEngine
         static readonly List<Action> posted = new List<Action>();
 
         public static List<string> log { get; } = new List<string>();
-        public static TextWriter logWriter { get; set; }
 
         public static Vector3 mousePosition { get => Input.mouse; set => Input.mouse = value; }
 
@@ -107,7 +105,6 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             log.Add(text);
-            logWriter?.WriteLine("log: " + text);
         }
     }
 }

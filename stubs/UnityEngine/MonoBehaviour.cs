@@ -12,14 +12,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> routines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
-        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(routine);
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in routines.ToArray())
-                if (ReferenceEquals(c.routine, routine)) Coroutines.Stop(c);
-        }
-
         public void StopAllCoroutines() => Coroutines.StopAll(this);
         public static void print(object message) => Debug.Log(message);
     }

@@ -50,7 +50,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object => new List<T>(World.FindAll<T>()).ToArray();
     }
 
     public class Component : Object
@@ -64,7 +63,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 
         // Engine components reset what a fresh copy should not inherit (see Cloner).

@@ -7,23 +7,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
-
-        public static Camera main
-        {
-            get
-            {
-                Camera any = null;
-                foreach (var c in World.FindAll<Camera>(true))
-                {
-                    if (c.isActiveAndEnabled) return c;
-                    any = any ?? c;
-                }
-                return any;
-            }
-        }
     }
 
     public class Canvas : Behaviour { }
@@ -42,7 +27,6 @@ namespace UnityEngine
         Material shared;
         bool ownsMaterial;
 
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get => shared; set { shared = value; ownsMaterial = false; } }
 
         // Unity: the first read replaces the shared material by a copy owned by this renderer.
@@ -67,7 +51,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class MeshRenderer : Renderer { }
@@ -75,12 +58,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[2];
-
-        public int positionCount
-        {
-            get => points.Length;
-            set => Array.Resize(ref points, Math.Max(0, value));
-        }
 
         public void SetPosition(int index, Vector3 position) => points[index] = position;
         public Vector3 GetPosition(int index) => points[index];
@@ -102,7 +79,6 @@ namespace UnityEngine
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors.TryGetValue(name, out var v) ? v : new Color(0f, 0f, 0f, 0f);
     }

@@ -27,10 +27,8 @@ namespace UnityEngine.SceneManagement
         internal static string active = "";
         internal static string building; // scene whose builder is running
 
-        public static string activeSceneName => active; // extra, for the host
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        public static Scene GetActiveScene() => new Scene { name = active };
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 

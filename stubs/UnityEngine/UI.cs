@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (not the real engine): UnityEngine.UI (Text, Button, Image, GridLayoutGroup).
+// Stand-in for Unity's engine (not the real engine): UnityEngine.UI (Text, Button, GridLayoutGroup).
 using System;
 using UnityEngine.Events;
 
@@ -16,12 +16,6 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
         public bool interactable { get; set; } = true;
-    }
-
-    public class Image : Behaviour
-    {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class GridLayoutGroup : Behaviour
