@@ -32,7 +32,7 @@ public class Player
         {
             error = words.Length == 0 ? null : Command(words, output);
         }
-        catch (FormatException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
         {
             error = "bad arguments: " + line.Trim();
         }
@@ -59,10 +59,11 @@ public class Player
                 return null;
             case "swipe":
                 Vector3 start = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+                Vector3 end = start + new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
                 EngineHost.mousePosition = start;
                 EngineHost.KeyDown(KeyCode.Mouse0);
                 Frames(1, output);
-                EngineHost.mousePosition = start + new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
+                EngineHost.mousePosition = end;
                 EngineHost.KeyUp(KeyCode.Mouse0);
                 Frames(1, output);
                 return null;

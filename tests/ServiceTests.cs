@@ -46,6 +46,15 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
+    public void InTheEditorPremiumIsBoughtAtOnce()
+    {
+        Application.isEditor = true;
+        PurchaseController.Init();
+        Do("click Premium");
+        Assert.True(PurchaseController.getPurchaseSuccessful);
+    }
+
+    [Fact]
     public void WinAndDeathReportTheSessionResult()
     {
         Play();
