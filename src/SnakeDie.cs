@@ -23,6 +23,9 @@ public class SnakeDie : MonoBehaviour
 
     private IEnumerator DieSnake()
     {
+        // AnimSnakeDie срабатывает один раз после включения - на каждую смерть включаем его заново
+        animSnakeDie.enabled = false;
+        animSnakeDie.enabled = true;
         animSnakeDie.isActivateDieColor = true;
         SoundElementColision.Inst.PlayAudioClip(ref SoundElementColision.Inst.snakeDie);
         yield return new WaitForSeconds(timeDieAnimation);
@@ -71,6 +74,8 @@ public class SnakeDie : MonoBehaviour
         MoveSnake snake = MoveSnake.GetSinglton;
         snake.transform.eulerAngles = Vector3.zero;
         snake.targetPosition = snake.transform.position + snake.transform.up;
+        // клетка, где умерла голова, снова свободна
+        GenerationHandler.Inst.SetSnakeStayOnPoint(false, snake.lastPosition, true);
         snake.lastPosition = snake.transform.position;
         CameraController.GetSinglton.SetBaseSpeedCamera();
         HeroControllerColor.GetSingltone.speedChangeColor = HeroControllerColor.GetSingltone.speedChangeColorBase;

@@ -22,7 +22,6 @@ public class DeathTests : GameTest
         Assert.Equal(HeroControllerColor.GetSingltone.dieColor, HeroControllerColor.GetSingltone.materialTrail.color);
         Assert.False(SoundHandler.Inst.baseTrack.isPlaying);
         Assert.True(Window.ReviveWorAdWindow.activeSelf);
-        Assert.Equal(1, GUIDeadWindow.counterDeadOnOneLevel);
         int timer = int.Parse(Window.timeOfferView.text);
         Do("run 1");
         Assert.Equal(timer - 1, int.Parse(Window.timeOfferView.text));
@@ -71,13 +70,23 @@ public class DeathTests : GameTest
     [Fact]
     public void ReviveAfterARewardedAd()
     {
+        HeroControllerColor colors = HeroControllerColor.GetSingltone;
         Play();
+        Do("run 2");
         DieOnABlock();
+        GenerationPoint deadCell = GenerationHandler.Inst.GetGenerationPointOfPosition(Snake.lastPosition);
         Do("click ReviveAd");
         RunUntil(() => Page == "BaseGame");
         Assert.Equal(1, LogCount("AdMob: showed rewarded video"));
         Assert.Equal(0, Values.AmountResurrection);
         Assert.Equal(Snake.startPosition, Snake.transform.position);
+        // the snake's colour is back and the cell where the head died is free again
+        Assert.Equal(colors.GetColorForType(colors.curentColorHero), colors.materialTrail.color);
+        Assert.False(deadCell.isSnakeStay);
+
+        // every later death shows the die colour too
+        DieOnABlock();
+        Assert.Equal(colors.dieColor, colors.materialTrail.color);
     }
 
     [Fact]

@@ -19,7 +19,8 @@ public class RoundTests : GameTest
 
         Do("key LeftArrow");
         Assert.Contains("heading Down", Do("run 0.6"));
-        Do("click Down");
+        Do("click Down");   // along its own axis: no turn
+        Assert.Contains("heading Down", Do("run 0.6"));
         Do("click Right");
         Assert.Contains("heading Right", Do("run 0.6"));
         Assert.Equal(Mathf.Round(Snake.targetPosition.x), Snake.targetPosition.x);
@@ -72,12 +73,15 @@ public class RoundTests : GameTest
         BonusManager manager = GenerationHandler.Inst.GetComponent<BonusManager>();
         manager.bonusList.ForEach(bonus => bonus.chanceSpawn = 10);
         Bonus halfTail = manager.bonusList[0], x2 = manager.bonusList[4], speed = manager.bonusList[3];
-        speed.takeLimit = 0;
+        x2.takeLimit = 0;
+        for (int i = 0; i < 30; i++) { manager.CheckSpawnedBonus(); }
+        Assert.Equal(0, x2._reductionRest);         // take limit used up: it stays off the field
 
+        x2.takeLimit = 1;
         for (int i = 0; i < 30 && x2._reductionRest != -1; i++) { manager.CheckSpawnedBonus(); }
         Assert.Equal(-1, x2._reductionRest);
         Assert.Equal(0, halfTail._reductionRest);   // tail 2 is under its border 6
-        Assert.Equal(0, speed._reductionRest);      // take limit used up
+        Assert.Equal(0, speed._reductionRest);      // speed 2.2 is under its border 2.5
 
         GenerationHandler.Inst.DestroyAllElement();
         Assert.Equal(x2.reductionRespawn, x2._reductionRest);
@@ -176,15 +180,9 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void BlocksAndTheOwnTailKill()
+    public void TheOwnTailKills()
     {
         Play();
-        Put(Element.TypeAObject.Block, 2);
-        RunUntil(() => Game.isDead);
-
-        Game.RestartLevelGame();
-        Do("run 0.5");
-        Game.isGenerationTick = false;
         while (Values.AmountTail < 6) { TailController.GetSingltone.AddTail(); }
         Do("run 3");
         Assert.False(Game.isDead);

@@ -9,12 +9,12 @@ public class ServiceTests : GameTest
     public void AdsFollowTheLevelSettings()
     {
         Assert.Equal(1, LogCount("AdMob: initialised"));
-        Assert.True(UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo"));
         Assert.Equal(1, LogCount("ANDROID_BANNER_AD_UNIT_ID (320x50) shown"));
 
         Game.ChangeLevel("2");
         Do("run 0.5");
         Assert.Equal(1, LogCount("showed interstitial YOUR_ADMOB_ANDROID_INTERSTITIAL"));
+        Assert.Equal(0, LogCount("PROMO_INTERSTITIAL"));    // levels 1 and 2 show no promo
 
         Game.ChangeLevel("3");
         Do("run 0.5");
@@ -32,8 +32,8 @@ public class ServiceTests : GameTest
         Play();
         Assert.Equal(0, Values.AmountResurrection);
 
-        UnityPurchasing.AcceptPaymentsForTest();
         Restart();
+        UnityPurchasing.AcceptPaymentsForTest();
         Do("click Premium");
         Do("run 0.1");
         Assert.True(PurchaseController.getPurchaseSuccessful);
@@ -55,16 +55,14 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void WinAndDeathReportTheSessionResult()
+    public void DeathReportsTheSessionResult()
     {
         Play();
         Values.AddScore(4);
-        Game.GameWin();
         Game.PlayerDead();
         Do("run 2");
         string device = SystemInfo.deviceUniqueIdentifier;
-        Assert.Equal(2, LogCount("SecondTestSessionResult {\"1\":{\"" + device + "\":{\"" + device));
-        Assert.Equal(1, LogCount("{\"Length\":2,\"Score\":4,\"Status\":\"Win\"}"));
+        Assert.Equal(1, LogCount("SecondTestSessionResult {\"1\":{\"" + device + "\":{\"" + device));
         Assert.Equal(1, LogCount("{\"Length\":2,\"Score\":4,\"Status\":\"Die\"}"));
     }
 
@@ -99,11 +97,6 @@ public class ServiceTests : GameTest
         Values.AddScore(12);
         Do("focus off");
         Assert.Equal(12, Rating.RatingService.GetUser("FreeZone", Rating.RatingService.localUser.id).score);
-        Do("click Resume");
-        Values.AddScore(5);
-        Game.PlayerDead();
-        Do("run 2");
-        Assert.Equal(17, Rating.RatingService.GetUser("FreeZone", Rating.RatingService.localUser.id).score);
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stands in for Unity IAP (UnityEngine.Purchasing), the app store.
 // A plain stand-in, not the real SDK: it never takes a payment; every purchase is declined
-// unless a test has called UnityPurchasing.AcceptPaymentsForTest() in this process.
+// unless a test has called UnityPurchasing.AcceptPaymentsForTest() since this start began (EngineHost.Reset).
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -21,7 +21,7 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        static bool acceptPayments;
+        internal static bool acceptPayments;
 
         public static void AcceptPaymentsForTest() { acceptPayments = true; }
 

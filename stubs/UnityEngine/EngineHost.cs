@@ -99,6 +99,7 @@ namespace UnityEngine
             Application.isEditor = false;
             Application.targetFrameRate = -1;
             PlayerPrefs.UseFile(null);
+            Purchasing.UnityPurchasing.acceptPayments = false;
         }
 
         internal static void Write(object message)
