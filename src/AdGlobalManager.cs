@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Вся реклама игры: AdMob первым, Unity Ads рядом
 public static class AdGlobalManager
 {
     private static AdPlatform[] platforms;
@@ -24,13 +23,13 @@ public static class AdGlobalManager
 
     public static bool isLoadAdReward
     {
-        get { return FindPlatform(platform => platform.isLoadAdReward) != null; }
+        get { return RewardPlatform != null; }
     }
 
     // показываем видео за награду, reward выполнится после полного просмотра
     public static void ShowAdReward(System.Action reward)
     {
-        AdPlatform platform = FindPlatform(p => p.isLoadAdReward);
+        AdPlatform platform = RewardPlatform;
         if (platform == null) { return; }
         onReward = reward;
         platform.ShowAdReward();
@@ -52,15 +51,36 @@ public static class AdGlobalManager
             else { platform.ShowBaner(); }
         }
 
-        AdPlatform interstitial = FindPlatform(p => p.isLoadAdInterstitional);
-        if (level.isShowInterstitialOnStartLevel && interstitial != null) { interstitial.ShowIntertitional(); }
+        // межстраничная и промо - с первой площадки, где они загружены
+        foreach (var platform in platforms)
+        {
+            if (level.isShowInterstitialOnStartLevel && platform.isLoadAdInterstitional)
+            {
+                platform.ShowIntertitional();
+                break;
+            }
+        }
 
-        AdPlatform promo = FindPlatform(p => p.isLoadPromoInterstitional);
-        if (level.isShowOffer && promo != null) { promo.ShowPromoInterstitional(); }
+        foreach (var platform in platforms)
+        {
+            if (level.isShowOffer && platform.isLoadPromoInterstitional)
+            {
+                platform.ShowPromoInterstitional();
+                break;
+            }
+        }
     }
 
-    private static AdPlatform FindPlatform(System.Predicate<AdPlatform> match)
+    // первая площадка, у которой загружено видео за награду
+    private static AdPlatform RewardPlatform
     {
-        return System.Array.Find(platforms, match);
+        get
+        {
+            foreach (var platform in platforms)
+            {
+                if (platform.isLoadAdReward) { return platform; }
+            }
+            return null;
+        }
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Базовая рекламная платформа: AdMobPlatform и UnityAdPlatform
 public abstract class AdPlatform : MonoBehaviour
 {
     public abstract void Init();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Бонусы уровня: появляются по шансу, когда выполнено их условие
 public class BonusManager : MonoBehaviour
 {
     public List<Bonus> bonusList;

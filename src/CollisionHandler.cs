@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Столкновения головы после каждого шага: элементы поля и свой хвост
 public class CollisionHandler : MonoBehaviour
 {
     public static CollisionHandler GetSingltone;

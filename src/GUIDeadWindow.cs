@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Страница "DeadPlayer": предложение воскрешения с таймером, следующий уровень или базовое окно
 public class GUIDeadWindow : UIScreen
 {
     public static bool isNeedShowedTimerRevive;

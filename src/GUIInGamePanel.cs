@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// Панель в игре: очки, хвост, жизни и отметка бонуса x2
 public class GUIInGamePanel : MonoBehaviour
 {
     public Text scoreText;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Цель уровня: длина хвоста, при которой уровень пройден (0 - цели нет, как в FreeZone)
 public class GameTargetVictory : MonoBehaviour
 {
     public static GameTargetVictory GetSingltone;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Голова и сегменты хвоста: кто за кем идет
 public interface ITailPropherty
 {
     GameObject master { get; set; }

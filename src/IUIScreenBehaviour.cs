@@ -1,4 +1,3 @@
-// Элементы окна, которые UIScreen включает и выключает при смене ориентации
 public interface IUIScreenBehaviour
 {
     void Enable();

@@ -1,4 +1,3 @@
-// Кнопки направлений и стик: змейка поворачивает туда, куда нажали
 public class InputButton : UIInput
 {
     private System.Action OnLeft;

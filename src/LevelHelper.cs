@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Прогресс по уровням в PlayerPrefs
 public static class LevelHelper
 {
     private const string LAST_PLAYED_LEVEL_KEY = "LAST_PLAYED_LEVEL";

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// Уровни: сцена уровня грузится поверх "Main", предыдущая выгружается
 public class LevelsController : MonoBehaviour
 {
     public static LevelsController Inst;
@@ -45,7 +44,14 @@ public class LevelsController : MonoBehaviour
         TailController.GetSingltone.DecreaseAllTail();
         if (loadedLevelName != null) { SceneManager.UnloadSceneAsync(loadedLevelName); }
 
-        currentLevel = System.Array.Find(levelsArray, level => level.levelName == levelName);
+        foreach (var level in levelsArray)
+        {
+            if (level.levelName == levelName)
+            {
+                currentLevel = level;
+                break;
+            }
+        }
         loadedLevelName = levelName;
         isRestartLoading = isRestart;
         LevelHelper.getLastPlayedLevel = levelName;

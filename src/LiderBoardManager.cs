@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Лидерборды: очки уровня уходят в сервис рейтинга, топ FreeZone и своя запись - для страниц
 public class LiderBoardManager : MonoBehaviour
 {
     public static LiderBoardManager Inst;

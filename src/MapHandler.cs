@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Карта уровня: элементы поля и хвост лежат в mapContent
 public class MapHandler : MonoBehaviour
 {
     public static MapHandler Inst;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Пул объектов уровня: по пулу на каждый Element.TypeAObject
 public class PoolHandler : MonoBehaviour
 {
     public static PoolHandler GetSingltone;
@@ -41,9 +40,22 @@ public class PoolHandler : MonoBehaviour
     // объект выдается выключенным, включает его тот, кто ставит на поле
     public GameObject GetObjectForType(Element.TypeAObject type)
     {
-        GameObject go = freeObjects[type].Count > 0 ? freeObjects[type].Dequeue() : CreateObject(System.Array.Find(poolItems, item => item.type == type));
+        GameObject go = freeObjects[type].Count > 0 ? freeObjects[type].Dequeue() : CreateObject(GetPoolItem(type));
         ChangeCountOnField(type, 1);
         return go;
+    }
+
+    // настройки пула для типа, из них создается новый объект
+    private PoolItem GetPoolItem(Element.TypeAObject type)
+    {
+        foreach (var item in poolItems)
+        {
+            if (item.type == type)
+            {
+                return item;
+            }
+        }
+        return null;
     }
 
     public void DestroyObject(Element element)

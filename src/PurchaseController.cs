@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Премиум: покупка через платформу магазина, результат хранится в PlayerPrefs
 public static class PurchaseController
 {
     private const string PREMIUM_KEY = "PURCHASE_PREMIUM";

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Purchasing;
 
-// Магазин на устройстве (Unity IAP)
 public class PurchaseStorePlatform : IPurchaseManager, IStoreListener
 {
     private const string PREMIUM_ID = "premium";

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// После победы один раз просит оценить игру и запоминает, что просил
 public static class RateAppController
 {
     private const string RATE_ASKED_KEY = "RATE_APP_ASKED";

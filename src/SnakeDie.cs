@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 
-// Смерть змейки и ее возврат на старт при воскрешении
 public class SnakeDie : MonoBehaviour
 {
     public static SnakeDie Inst;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Музыка (обычная и FreeZone) и звук движения, громкость которого идет за скоростью змейки
 public class SoundHandler : MonoBehaviour
 {
     public static SoundHandler Inst;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Сегмент хвоста: идет за своим master на клетку позади, линия тянется от targetVector до master
 public class Tail : MonoBehaviour, ITailPropherty {
 
 	public MoveSnake hero;

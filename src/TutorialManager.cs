@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Обучение при первой игре: страница "Tutorial", после нее начинается раунд
 public class TutorialManager : MonoBehaviour
 {
     public static TutorialManager Inst;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Страницы интерфейса - UIScreen среди дочерних объектов, показана одна
 public class UIHandler : MonoBehaviour
 {
     public static UIHandler GetUIHandler;
@@ -16,7 +15,15 @@ public class UIHandler : MonoBehaviour
 
     public void ShowPage(string pageName)
     {
-        UIScreen page = System.Array.Find(pages, screen => screen.name == pageName);
+        UIScreen page = null;
+        foreach (var screen in pages)
+        {
+            if (screen.name == pageName)
+            {
+                page = screen;
+                break;
+            }
+        }
 
         if (currentWindow != null && currentWindow != page)
         {

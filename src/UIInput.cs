@@ -1,4 +1,3 @@
-// Способ управления змейкой: свайп, кнопки или стик
 public interface UIInput
 {
     void Init(System.Action OnLeft, System.Action OnRight);

@@ -1,4 +1,3 @@
-// Страница без своей логики
 public class UIPage : UIScreen
 {
 }

@@ -28,11 +28,7 @@ namespace GoogleMobileAds.Api
         public string Message { get; set; }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class AdSize
     {
@@ -44,7 +40,7 @@ namespace GoogleMobileAds.Api
         public override string ToString() => width + "x" + height;
     }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     // Load/show state shared by the ad kinds: a load answers on the next frame, a shown ad is used up.
     class AdSlot
@@ -126,7 +122,7 @@ namespace GoogleMobileAds.Api
         // The video is always watched to the end: the reward comes first, then the close.
         public void Show() => slot.Show(() =>
         {
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         });
     }

@@ -7,12 +7,10 @@ namespace Localization
 {
     public static class LocalizationManager
     {
-        public static string language { get; private set; } = "en";
-
         public static void Initialize()
         {
             string name = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-            language = string.IsNullOrEmpty(name) || name == "iv" ? "en" : name;
+            string language = string.IsNullOrEmpty(name) || name == "iv" ? "en" : name;
             Debug.Log("Localization: language " + language);
         }
     }

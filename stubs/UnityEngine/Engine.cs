@@ -63,7 +63,7 @@ namespace UnityEngine
         public static int height { get; internal set; } = 1920;
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+    public enum RuntimePlatform { IPhonePlayer, Android }
 
     public static class Application
     {

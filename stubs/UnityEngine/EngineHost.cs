@@ -59,12 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Run(float seconds, float deltaTime = 1f / 60f)
-        {
-            int frames = (int)Math.Ceiling(seconds / deltaTime - 1e-4);
-            for (int i = 0; i < frames; i++) Frame(deltaTime);
-        }
-
         public static void KeyDown(KeyCode key) => Input.queued.Add((key, true));
         public static void KeyUp(KeyCode key) => Input.queued.Add((key, false));
 

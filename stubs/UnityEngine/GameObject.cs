@@ -12,8 +12,6 @@ namespace UnityEngine
         internal string sceneName; // meaningful on root objects
         readonly Transform tr;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;

@@ -125,9 +125,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(Environment.TickCount);
+        static readonly System.Random rng = new System.Random(Environment.TickCount);
 
-        public static void InitState(int seed) => rng = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
     }
 }

@@ -39,9 +39,7 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static void Destroy(Object obj) => World.Destroy(obj);
         public static void DontDestroyOnLoad(Object target) => World.DontDestroyOnLoad(target);
-        public static T Instantiate<T>(T original) where T : Object => Cloner.Instantiate(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Cloner.Instantiate(original, parent);
 
         public static T FindObjectOfType<T>() where T : Object
@@ -62,7 +60,6 @@ namespace UnityEngine
         internal override void SetName(string value) => go.name = value;
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 
         // Engine components reset what a fresh copy should not inherit (see Cloner).

@@ -54,29 +54,7 @@ namespace UnityEngine
             if (g != null) g.transform.root.go.sceneName = DontDestroyScene;
         }
 
-        internal static void Destroy(Object obj)
-        {
-            if (obj is null || obj.destroyed) return;
-            switch (obj)
-            {
-                case GameObject g:
-                    DestroyObject(g);
-                    break;
-                case Transform t:
-                    Debug.LogError("Destroying the transform component is not allowed (" + t.name + ")");
-                    break;
-                case Component c:
-                    if (c is MonoBehaviour mb) Retire(mb);
-                    c.go.components.Remove(c);
-                    c.destroyed = true;
-                    break;
-                default:
-                    obj.destroyed = true;
-                    break;
-            }
-        }
-
-        static void DestroyObject(GameObject root)
+        internal static void Destroy(GameObject root)
         {
             if (root.destroying) return;
             var all = Subtree(root);
