@@ -32,7 +32,7 @@ public class Player
         {
             error = words.Length == 0 ? null : Command(words, output);
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
         {
             error = "bad arguments: " + line.Trim();
         }

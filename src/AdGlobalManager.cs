@@ -47,6 +47,9 @@ public static class AdGlobalManager
     {
         foreach (var platform in platforms)
         {
+            // загрузка, что не удалась, запрашивается снова
+            platform.LoadAdReward();
+            platform.LoadInterstitional();
             if (level.isDontShowAdBanner) { platform.HideBaner(); }
             else { platform.ShowBaner(); }
         }

@@ -38,6 +38,7 @@ public class AdMobPlatform : AdPlatform
     bool isLoadFirstInterstitial = false;
     bool isLoadFirstAdReward = false;
     bool isFailLoad = false;
+    bool isFailLoadInterstitial = false;
 
     //-------------------
     public override void Init()
@@ -120,6 +121,8 @@ public class AdMobPlatform : AdPlatform
     public void HandleFailLoadInterttionalRewarded(object sender, EventArgs args)
     {
         AdFailedToLoadEventArgs arg = args as AdFailedToLoadEventArgs;
+
+        isFailLoadInterstitial = true;
         if (arg != null) print("Failed load Interttional - " + arg.Message);
     }
 
@@ -130,6 +133,7 @@ public class AdMobPlatform : AdPlatform
     public void IntertittialLoaded(object sender, EventArgs args)
     {
         isLoadFirstInterstitial = true;
+        isFailLoadInterstitial = false;
     }
     //----------------------------
     public override bool isLoadAdReward
@@ -165,7 +169,7 @@ public class AdMobPlatform : AdPlatform
     }
     public override void LoadInterstitional()
     {
-        if (!isLoadFirstInterstitial)
+        if (!isLoadFirstInterstitial || isFailLoadInterstitial)
             interstitial.LoadAd(requestInterstitial);
     }
 	
@@ -215,6 +219,8 @@ public class AdMobPlatform : AdPlatform
 
 	public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
+		// следующий показ баннера запросит его заново
+		isStartLoad = false;
 		print("Load banner failed - "+args.Message);
 	}
 	
@@ -234,6 +240,9 @@ public class AdMobPlatform : AdPlatform
 		//делегат срабатывает при загрузке рекламы
 		promoInterstitial.OnAdLoaded += PromoIntertittialLoaded;
 
+		//при закрытии промо загружаем следующее
+		promoInterstitial.OnAdClosed += HandlePromoIntertitialClosed;
+
 		//если возникнет ошибка при загрузки рекламы
 		promoInterstitial.OnAdFailedToLoad += HandleFailLoadPromoInterttional;
 		
@@ -248,6 +257,11 @@ public class AdMobPlatform : AdPlatform
 		if (arg != null) print("Failed load Interttional - " + arg.Message);
 	}
 	
+	public void HandlePromoIntertitialClosed(object sender, EventArgs args)
+	{
+		promoInterstitial.LoadAd(requestPromoInterstitial);
+	}
+
 	public void PromoIntertittialLoaded(object sender, EventArgs args)
     {
 		Debug.Log("Ad is loaded");

@@ -152,7 +152,7 @@ public class CameraController : MonoBehaviour {
 		baseCameraValue = portraitSizeCamera + ratio * 1.1f;
 		cameraSizeValue = portraitSizeCamera + zoomAdedValue + ratio * 1.1f; //если не landscape то портерт задаем нужную камеру
 		mainCamera.orthographicSize = cameraSizeValue;
-		baseZoom = portraitSizeCamera;
+		baseZoom = baseCameraValue;
 	}
 
 	public void SetReviveSpeedCamera()

@@ -96,6 +96,7 @@ public class Element : MonoBehaviour {
 	void RandomColor(){
 		if (generationHandler.isColorSnake) {
 			color = HeroControllerColor.GetSingltone.curentColorHero;
+			baseColor = color;
 			SetspriteOfColor(color);
 		}
 		else {

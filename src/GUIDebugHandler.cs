@@ -23,6 +23,8 @@ public class GUIDebugHandler : MonoBehaviour
         GameValues = GameValuesManager.GetSingltone;
         Snake = MoveSnake.GetSinglton;
         GameCamera = CameraController.GetSinglton.gameObject.GetComponent<Camera>();
+        // OnEnable мог уже подписаться - не подписываемся второй раз
+        GameValuesManager.GetSingltone.UpdatesValue -= UpdateDebugValues;
         GameValuesManager.GetSingltone.UpdatesValue += UpdateDebugValues;
         UpdateDebugValues();
     }

@@ -89,7 +89,7 @@ public class GUIInputHandler : UIScreen {
 
     private SnakeDirection AngleToDirection(float angle)
     {
-        if (angle > -20 && angle < 20){ return SnakeDirection.Left;}
+        if (angle > -20 && angle < 20 || angle > 340){ return SnakeDirection.Left;}
         if (angle > 240 && angle < 280){ return SnakeDirection.Top;}
         if (angle > 160 && angle < 200){ return SnakeDirection.Right;}
                                         return SnakeDirection.Down;

@@ -157,7 +157,7 @@ public class GenerationHandler : MonoBehaviour
         {
             for (int indexCountObject = 0; indexCountObject < countObject; indexCountObject++)
             {
-                tempLinkPoint = pointCachArray[freGenerationPointIndex[Random.Range(0, freGenerationPointIndex.Count - 1)]];
+                tempLinkPoint = pointCachArray[freGenerationPointIndex[Random.Range(0, freGenerationPointIndex.Count)]];
                 switch (typeObject)
                 {
                     case Element.TypeAObject.Bonus:

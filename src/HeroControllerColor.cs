@@ -113,7 +113,7 @@ public class HeroControllerColor : MonoBehaviour {
 
 	public void SetRandomColorSnake()
 	{
-		ChangeColor((Colors)Random.Range(0, 3), true);
+		ChangeColor((Colors)Random.Range(0, 4), true);
 	}
 
 	void OnDisable()

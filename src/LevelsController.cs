@@ -63,7 +63,12 @@ public class LevelsController : MonoBehaviour
         if (scene.name != loadedLevelName) { return; }
 
         LevelData data = new LevelData();
-        data.GenerationHandler = FindObjectOfType<GenerationHandler>().gameObject;
+        // ищем в загруженной сцене: прошлая может еще выгружаться
+        foreach (GameObject root in scene.GetRootGameObjects())
+        {
+            GenerationHandler[] generations = root.GetComponentsInChildren<GenerationHandler>();
+            if (generations.Length > 0) { data.GenerationHandler = generations[0].gameObject; }
+        }
         EndLoadLevelOperation(data, isRestartLoading);
     }
 

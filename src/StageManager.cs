@@ -54,7 +54,7 @@ public class StageManager : MonoBehaviour {
             else
             {
                 // если это последний элемент массива
-                if(countTail > _array[i].minAmountTail)
+                if(countTail >= _array[i].minAmountTail)
                 {
                     value = _array[i].value;
                 }

@@ -16,6 +16,10 @@ public class RoundTests : GameTest
         Assert.Contains("heading Left", Do("run 1"));
         Assert.Equal(10, Snake.transform.position.x);
         Assert.True(Snake.transform.position.y > 6);
+        Snake.transform.eulerAngles = new Vector3(0, 0, 359.9f);   // heading Left, as the engine may report it
+        Do("run 0.1");
+        Do("click Left");   // along its own axis: no turn
+        Assert.Contains("heading Left", Do("run 0.6"));
 
         Do("key LeftArrow");
         Assert.Contains("heading Down", Do("run 0.6"));

@@ -15,6 +15,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+
+        public GameObject[] GetRootGameObjects()
+        {
+            string sceneName = name;
+            return World.Roots().FindAll(g => g.sceneName == sceneName).ToArray();
+        }
     }
 
     public static class SceneManager
