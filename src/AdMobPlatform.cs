@@ -38,7 +38,6 @@ public class AdMobPlatform : AdPlatform
     bool isLoadFirstInterstitial = false;
     bool isLoadFirstAdReward = false;
     bool isFailLoad = false;
-    bool isFailLoadInterstitial = false;
 
     //-------------------
     public override void Init()
@@ -122,7 +121,7 @@ public class AdMobPlatform : AdPlatform
     {
         AdFailedToLoadEventArgs arg = args as AdFailedToLoadEventArgs;
 
-        isFailLoadInterstitial = true;
+        isLoadFirstInterstitial = false; // загрузка упала - следующий LoadInterstitional загрузит заново
         if (arg != null) print("Failed load Interttional - " + arg.Message);
     }
 
@@ -133,7 +132,6 @@ public class AdMobPlatform : AdPlatform
     public void IntertittialLoaded(object sender, EventArgs args)
     {
         isLoadFirstInterstitial = true;
-        isFailLoadInterstitial = false;
     }
     //----------------------------
     public override bool isLoadAdReward
@@ -169,7 +167,7 @@ public class AdMobPlatform : AdPlatform
     }
     public override void LoadInterstitional()
     {
-        if (!isLoadFirstInterstitial || isFailLoadInterstitial)
+        if (!isLoadFirstInterstitial)
             interstitial.LoadAd(requestInterstitial);
     }
 	
