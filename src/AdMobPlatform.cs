@@ -67,7 +67,7 @@ public class AdMobPlatform : AdPlatform
         //делегат срабаытвает при загрузки первой рекламы при загрузки обычной рекламы не срабаытавает
         // переменная показывает первую загрузку апи с аккаунта загрузилась
 
-        interstitial.OnAdFailedToLoad += HandleFailLoadInterttionalRewarded;
+        interstitial.OnAdFailedToLoad += HandleFailLoadInterttional;
 
     }
     private void InitVideoReward()
@@ -117,7 +117,7 @@ public class AdMobPlatform : AdPlatform
         isFailLoad = true;
         if (arg != null) print("Failed load video - " + arg.Message);
     }
-    public void HandleFailLoadInterttionalRewarded(object sender, EventArgs args)
+    public void HandleFailLoadInterttional(object sender, EventArgs args)
     {
         AdFailedToLoadEventArgs arg = args as AdFailedToLoadEventArgs;
 
@@ -172,7 +172,7 @@ public class AdMobPlatform : AdPlatform
     }
 	
 	bool statusShowBaner = false,isStartLoad = false, banerIsLoad = false;
-	string banerAndroidId => Application.platform == RuntimePlatform.IPhonePlayer ? "YOUR_ADMOB_IOS_BANNER_AD_UNIT_ID": "YOUR_ADMOB_ANDROID_BANNER_AD_UNIT_ID";
+	string banerId => Application.platform == RuntimePlatform.IPhonePlayer ? "YOUR_ADMOB_IOS_BANNER_AD_UNIT_ID": "YOUR_ADMOB_ANDROID_BANNER_AD_UNIT_ID";
 	
 	BannerView banerView;
 	AdRequest banerRequest;
@@ -198,7 +198,7 @@ public class AdMobPlatform : AdPlatform
 	
 	void LoadBaner()
 	{
-		banerView = new BannerView(banerAndroidId, AdSize.Banner, AdPosition.Bottom);
+		banerView = new BannerView(banerId, AdSize.Banner, AdPosition.Bottom);
 		banerRequest = new AdRequest.Builder().Build();
 		banerView.LoadAd(banerRequest);
 		banerView.OnAdLoaded += HandleOnAdLoaded;

@@ -126,9 +126,9 @@ public class TailController : MonoBehaviour {
 	}
 
 	public void DecreaseBonusTail(){
-		int resultTailAmream = tailList.Count / 2;
+		int resultTailAmount = tailList.Count / 2;
 		
-		for (int i = 0; i < resultTailAmream; i++) {
+		for (int i = 0; i < resultTailAmount; i++) {
 			DecreaseTail();
 		}
 	}

@@ -358,31 +358,31 @@ public class GameStateManager : MonoBehaviour
                 }
            };
 
-        var data1 = new Dictionary<string, object>
+        var sessionData = new Dictionary<string, object>
             {
                 {
-                SystemInfo.deviceUniqueIdentifier + getUnixTime.ToString(), data
+                SystemInfo.deviceUniqueIdentifier + getSecondsSince2018.ToString(), data
                 }
             };
 
-        var data2 = new Dictionary<string, object>
+        var deviceData = new Dictionary<string, object>
             {
                 {
-                SystemInfo.deviceUniqueIdentifier, data1
+                SystemInfo.deviceUniqueIdentifier, sessionData
                 }
             };
 
-        var data3 = new Dictionary<string, object>
+        var levelData = new Dictionary<string, object>
             {
                 {
-                LevelsController.Inst.currentLevel.levelName, data2
+                LevelsController.Inst.currentLevel.levelName, deviceData
                 }
             };
 
-        AppMetrica.Instance.ReportEvent("SecondTestSessionResult", data3);
+        AppMetrica.Instance.ReportEvent("SecondTestSessionResult", levelData);
     }
 
-    private double getUnixTime
+    private double getSecondsSince2018
     {
         get
         {
