@@ -147,7 +147,7 @@ public class CameraController : MonoBehaviour {
 	public void Portret()
     {
 
-		float ratio =(float) mainCamera.pixelHeight /(float) mainCamera.pixelWidth;
+		float ratio =(float) mainCamera.pixelHeight / mainCamera.pixelWidth;
 
 		baseCameraValue = portraitSizeCamera + ratio * 1.1f;
 		cameraSizeValue = portraitSizeCamera + zoomAdedValue + ratio * 1.1f; //если не landscape то портерт задаем нужную камеру

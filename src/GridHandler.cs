@@ -50,13 +50,12 @@ public class GridHandler : MonoBehaviour {
 	}
 	//init min max
 	public void Init(){
-		gridMat = base.gameObject.GetComponent<MeshRenderer>().material;
-		min = base.gameObject.GetComponent<MeshRenderer>().bounds.min;
-		max = base.gameObject.GetComponent<MeshRenderer>().bounds.max;
+		gridMat = gameObject.GetComponent<MeshRenderer>().material;
+		min = gameObject.GetComponent<MeshRenderer>().bounds.min;
+		max = gameObject.GetComponent<MeshRenderer>().bounds.max;
 		gV = (max- min);
 
-		float scale = base.gameObject.transform.localScale.x;
-		sizeGrid = scale;
+		sizeGrid = gameObject.transform.localScale.x;
 		SizeView = getSizeCircle;
 
 	}

@@ -332,7 +332,7 @@ public class GameStateManager : MonoBehaviour
     {
         get
         {
-            return FindObjectOfType<GenerationHandler>() == null ? false : true;
+            return FindObjectOfType<GenerationHandler>() != null;
         }
     }
 
@@ -386,9 +386,7 @@ public class GameStateManager : MonoBehaviour
     {
         get
         {
-            DateTime startTime = new DateTime(2018, 1, 1);
-            long startEpochTicks = startTime.Ticks;
-            return (DateTime.UtcNow.Ticks - startEpochTicks) / 10000000;
+            return (DateTime.UtcNow.Ticks - new DateTime(2018, 1, 1).Ticks) / TimeSpan.TicksPerSecond;
         }
     }
 }
