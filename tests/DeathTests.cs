@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 5: death and revive.
+// Death and revive.
 public class DeathTests : GameTest
 {
     UIDeadOrientatinWindow Window => EngineHost.Find("DeadPlayer").GetComponent<GUIDeadWindow>().orientationWindows[0];

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 4: pages and levels.
+// Pages and levels.
 public class LevelTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: a round plays.
+// A round plays.
 public class RoundTests : GameTest
 {
     HeroControllerColor Hero => HeroControllerColor.GetSingltone;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Issues 6 and 7: ads, premium, analytics, FreeZone and its leaderboard.
+// Ads, premium, analytics, FreeZone and its leaderboard.
 public class ServiceTests : GameTest
 {
     [Fact]

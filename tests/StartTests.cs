@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 2: the game starts from one command, and resumes the last played level.
+// The game starts from one command, and resumes the last played level.
 public class StartTests : GameTest
 {
     [Fact]

@@ -106,7 +106,7 @@ namespace UnityEngine
             }
         }
 
-        // Frame step 4: null yields and due WaitForSeconds, yielded in an earlier frame.
+        // After the Updates: null yields and due WaitForSeconds, yielded in an earlier frame.
         internal static void ResumeFrame()
         {
             foreach (var c in all.ToArray())
@@ -117,7 +117,7 @@ namespace UnityEngine
             }
         }
 
-        // Frame step 5: WaitForEndOfFrame.
+        // At the end of the frame: WaitForEndOfFrame.
         internal static void ResumeEndOfFrame()
         {
             foreach (var c in all.ToArray())
