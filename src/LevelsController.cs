@@ -67,7 +67,11 @@ public class LevelsController : MonoBehaviour
         foreach (GameObject root in scene.GetRootGameObjects())
         {
             GenerationHandler[] generations = root.GetComponentsInChildren<GenerationHandler>();
-            if (generations.Length > 0) { data.GenerationHandler = generations[0].gameObject; }
+            if (generations.Length > 0)
+            {
+                data.GenerationHandler = generations[0].gameObject;
+                break;
+            }
         }
         EndLoadLevelOperation(data, isRestartLoading);
     }
